@@ -90,6 +90,8 @@ namespace ZwMouseGestureUI
         public static ResourceDictionary ZmgCurrSkinResDict = new ResourceDictionary();
         public void SetCurrentSkin(ResourceDictionary rd)
         {
+            ZmgCurrSkinResDict = rd;
+            this.Resources.MergedDictionaries.Add(rd);
         }
         /// <summary>
         /// Same values as ChoiceOperaWnd.Operate but a separate type, so converting needs a cast.
