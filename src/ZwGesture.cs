@@ -73,6 +73,8 @@ namespace ZwMouseGestureUI
                 {
                     (imageObj as System.Drawing.Bitmap).Save(m, System.Drawing.Imaging.ImageFormat.Bmp);
                 }
+                // The decoder reads from the current position, which Save left at the end.
+                m.Position = 0;
                 System.Windows.Media.Imaging.IconBitmapDecoder decoder = new System.Windows.Media.Imaging.IconBitmapDecoder(m, System.Windows.Media.Imaging.BitmapCreateOptions.PreservePixelFormat, System.Windows.Media.Imaging.BitmapCacheOption.Default);
                 foreach (System.Windows.Media.Imaging.BitmapFrame frame in decoder.Frames)
                 {
