@@ -90,10 +90,13 @@ namespace ZwMouseGestureUI
                 // The cast truncates toward zero, e.g. 101.7 becomes 101.
                 System.Drawing.Point p = new System.Drawing.Point((int)point.X, (int)point.Y);
                 this.drawPnts.Add(p);
-                Graphics g = Graphics.FromImage(new Bitmap((int)(this.RecongniseRectangle.Width), (int)(this.RecongniseRectangle.Height)));
+                Bitmap bmp = new Bitmap((int)(this.RecongniseRectangle.Width), (int)(this.RecongniseRectangle.Height));
+                Graphics g = Graphics.FromImage(bmp);
                 System.Drawing.Point p1 = new System.Drawing.Point((int)this.lastPoint.X, (int)this.lastPoint.Y);
                 System.Drawing.Point p2 = new System.Drawing.Point((int)point.X, (int)point.Y);
                 g.DrawLine(System.Drawing.Pens.Black, p1, p2);
+                g.Dispose();
+                bmp.Dispose();
                 this.DrawLine(this.lastPoint, point);
                 // The next segment starts where this one ended.
                 this.lastPoint = point;
@@ -116,9 +119,12 @@ namespace ZwMouseGestureUI
         {
             Point point = this.RecongniseRectangle.PointToScreen(e.GetPosition(RecongniseRectangle));
             points.Add(point);
-            Graphics g = Graphics.FromImage(new Bitmap((int)(this.RecongniseRectangle.Width), (int)(this.RecongniseRectangle.Height)));
+            Bitmap bmp = new Bitmap((int)(this.RecongniseRectangle.Width), (int)(this.RecongniseRectangle.Height));
+            Graphics g = Graphics.FromImage(bmp);
             System.Drawing.Point p1 = new System.Drawing.Point((int)this.lastPoint.X, (int)this.lastPoint.Y);
             System.Drawing.Point p2 = new System.Drawing.Point((int)point.X, (int)point.Y);
+            g.Dispose();
+            bmp.Dispose();
         }
         #endregion
     }

@@ -182,10 +182,10 @@ namespace ZwMouseGestureUI
                     command = command.Trim();
                     string name = nameNode.InnerText;
                     name = name.Trim();
-                    string tooltip = tooltipNode.InnerText;
+                    string tooltip = tooltipNode != null ? tooltipNode.InnerText : "";
                     tooltip = tooltip.Trim();
                     tooltip = "...";
-                    string used = isUsedNode.InnerText.Trim();
+                    string used = isUsedNode != null ? isUsedNode.InnerText.Trim() : "";
 
                     bool isUse = false;
                     // Case-insensitive, so "true" and "TRUE" count; anything else, empty included,

@@ -54,28 +54,28 @@ namespace ZwMouseGestureUI
         }
 
         /// <summary>
-        /// Returns the first icon frame whose pixel width equals icoSize.Width, or null when the
-        /// resource is missing, of another type, or has no such frame. Callers cast the result to
-        /// ImageSource.
+        /// Returns the first icon or bitmap frame whose pixel width equals icoSize.Width, or null
+        /// when the resource is missing, of another type, or has no such frame. Callers cast the
+        /// result to ImageSource.
         /// </summary>
         public static object getResourceIcon(string icoName, System.Drawing.Size icoSize)
         {
             var imageObj = ZwMouseGestureRes.ResourceManager.GetObject(icoName, ZwMouseGestureRes.Culture);
 
-            if (imageObj != null && (imageObj is System.Drawing.Icon || imageObj is System.Windows.Media.Imaging.BitmapImage))
+            if (imageObj != null && (imageObj is System.Drawing.Icon || imageObj is System.Drawing.Bitmap))
             {
                 Stream m = new MemoryStream();
                 if (imageObj is System.Drawing.Icon)
                 {
                     (imageObj as System.Drawing.Icon).Save(m); ;
                 }
-                else if (imageObj is System.Windows.Media.Imaging.BitmapImage)
+                else if (imageObj is System.Drawing.Bitmap)
                 {
                     (imageObj as System.Drawing.Bitmap).Save(m, System.Drawing.Imaging.ImageFormat.Bmp);
                 }
                 // The decoder reads from the current position, which Save left at the end.
                 m.Position = 0;
-                System.Windows.Media.Imaging.IconBitmapDecoder decoder = new System.Windows.Media.Imaging.IconBitmapDecoder(m, System.Windows.Media.Imaging.BitmapCreateOptions.PreservePixelFormat, System.Windows.Media.Imaging.BitmapCacheOption.Default);
+                System.Windows.Media.Imaging.BitmapDecoder decoder = System.Windows.Media.Imaging.BitmapDecoder.Create(m, System.Windows.Media.Imaging.BitmapCreateOptions.PreservePixelFormat, System.Windows.Media.Imaging.BitmapCacheOption.Default);
                 foreach (System.Windows.Media.Imaging.BitmapFrame frame in decoder.Frames)
                 {
                     // Only width is compared, e.g. 16 picks a 16-pixel frame whatever its height.
