@@ -133,7 +133,7 @@ namespace ZwMouseGestureUI
                 SetCurrentSkin(oResourceDictionary);
             }
 
-            Hashtable m_hashGests = new Hashtable();
+            Hashtable hashGests = new Hashtable();
             ObservableCollection<ZwGesture> dataSource = new ObservableCollection<ZwGesture>();
 
             // Either form gives one path, e.g. "C:\Root\" and "C:\Root" both give
@@ -160,12 +160,12 @@ namespace ZwMouseGestureUI
                 return;
             }
 
-            XmlDocument szDoc = new XmlDocument();
+            XmlDocument gestDoc = new XmlDocument();
             // No resolver, so external DTDs and entities are not fetched while loading.
-            szDoc.XmlResolver = null;
-            szDoc.Load(gestXml);
+            gestDoc.XmlResolver = null;
+            gestDoc.Load(gestXml);
             // Finds Gesture elements at any depth, not only children of the root.
-            XmlNodeList gestNodes = szDoc.DocumentElement.GetElementsByTagName("Gesture");
+            XmlNodeList gestNodes = gestDoc.DocumentElement.GetElementsByTagName("Gesture");
 
             for (int i = 0; i < gestNodes.Count; i++)
             {
@@ -195,9 +195,9 @@ namespace ZwMouseGestureUI
                     var g = new ZwGesture(name, command, tooltip, isUse);
                     // With duplicate names the first wins; later ones are dropped from the list
                     // and so from the next save.
-                    if (!m_hashGests.ContainsKey(name))
+                    if (!hashGests.ContainsKey(name))
                     {
-                        m_hashGests.Add(name, g);
+                        hashGests.Add(name, g);
                         dataSource.Add(g);
                     }
                 }
@@ -211,7 +211,7 @@ namespace ZwMouseGestureUI
             GestListComboBox.Items.Clear();
             for (int i = 0; i < gestNames.Length; i++)
             {
-                if (!m_hashGests.ContainsKey(gestNames[i]))
+                if (!hashGests.ContainsKey(gestNames[i]))
                 {
                     GestListComboBox.Items.Add(gestNames[i]);
                 }
@@ -235,7 +235,7 @@ namespace ZwMouseGestureUI
             var gestCount = this.ZwGestListView.Items.Count;
             for (int i = 0; i < gestCount; i++)
             {
-                var gest = (this.ZwGestListView.ItemsSource as ObservableCollection<ZwGesture>).ElementAt<ZwGesture>(i);
+                var gest = (this.ZwGestListView.ItemsSource as ObservableCollection<ZwGesture>).ElementAt(i);
                 hashGests.Add(gest.Name, gest);
             }
 
@@ -301,31 +301,30 @@ namespace ZwMouseGestureUI
                 return ;
             }
 
-            XmlDocument szDoc = new XmlDocument();
-            szDoc.XmlResolver = null;
-            szDoc.Load(gestXml);
-            XmlElement root = szDoc.DocumentElement;
+            XmlDocument gestDoc = new XmlDocument();
+            gestDoc.XmlResolver = null;
+            gestDoc.Load(gestXml);
+            XmlElement root = gestDoc.DocumentElement;
 
             root.RemoveAll();
             int gestCount = this.ZwGestListView.Items.Count;
             for (int i = 0; i < gestCount; i++)
             {
-                var gest = this.ZwGestListView.Items.GetItemAt(i);
                 // Indexes the collection itself, so its order must match Items.
-                var gsetItem = (this.ZwGestListView.ItemsSource as ObservableCollection<ZwGesture>).ElementAt<ZwGesture>(i);
+                var gsetItem = (this.ZwGestListView.ItemsSource as ObservableCollection<ZwGesture>).ElementAt(i);
 
                 if (gsetItem.IsAdded)
                 {
-                    XmlElement gestEle = szDoc.CreateElement("Gesture");
+                    XmlElement gestEle = gestDoc.CreateElement("Gesture");
                     root.AppendChild(gestEle);
 
-                    XmlElement nameEle = szDoc.CreateElement("Name");
-                    XmlElement commandEle = szDoc.CreateElement("Command");
-                    XmlElement isUseEle = szDoc.CreateElement("IsUse");
+                    XmlElement nameEle = gestDoc.CreateElement("Name");
+                    XmlElement commandEle = gestDoc.CreateElement("Command");
+                    XmlElement isUseEle = gestDoc.CreateElement("IsUse");
                     // Load reads these by name, not position; Type is always "0" and Tooltip a
                     // single space.
-                    XmlElement typeEle = szDoc.CreateElement("Type");
-                    XmlElement tooltipEle = szDoc.CreateElement("Tooltip");
+                    XmlElement typeEle = gestDoc.CreateElement("Type");
+                    XmlElement tooltipEle = gestDoc.CreateElement("Tooltip");
 
                     gestEle.AppendChild(nameEle);
                     gestEle.AppendChild(commandEle);
@@ -377,11 +376,11 @@ namespace ZwMouseGestureUI
                 }
             }
 
-            szDoc.Save(gestXml);
+            gestDoc.Save(gestXml);
             m_bSaved = true;
             // Set only after the write succeeds; if Save throws, the window stays open and both
             // flags keep their values.
-            m_bSmartMouseStatus = this.IsUseCheckBox.IsChecked == true ? true : false;
+            m_bSmartMouseStatus = this.IsUseCheckBox.IsChecked == true;
 
             Close();
         }
