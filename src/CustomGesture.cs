@@ -24,7 +24,7 @@ namespace ZwMouseGestureUI
         ArrayList drawPnts;
 
         DrawingVisual drawVisual;
-        Pen p;
+        Pen pen;
 
         public CustomGesture()
         {
@@ -34,9 +34,9 @@ namespace ZwMouseGestureUI
             InitializationOptions();
 
             this.drawVisual = new DrawingVisual();
-            this.p = new Pen(Brushes.Blue, 3);
-            this.p.StartLineCap = PenLineCap.Round;
-            this.p.EndLineCap = PenLineCap.Round;
+            this.pen = new Pen(Brushes.Blue, 3);
+            this.pen.StartLineCap = PenLineCap.Round;
+            this.pen.EndLineCap = PenLineCap.Round;
 
             // The arrow is optional; with no matching icon the image stays empty.
             object bitmap = ZwGesture.getResourceIcon("ZWRC_RIGHTARROW", new System.Drawing.Size(16, 16));
@@ -54,7 +54,7 @@ namespace ZwMouseGestureUI
         {
             using (DrawingContext dc = this.drawVisual.RenderOpen())
             {
-                dc.DrawLine(this.p, p1, p2);
+                dc.DrawLine(this.pen, p1, p2);
             }
         }
         #region private methods
@@ -119,12 +119,6 @@ namespace ZwMouseGestureUI
         {
             Point point = this.RecongniseRectangle.PointToScreen(e.GetPosition(RecongniseRectangle));
             points.Add(point);
-            Bitmap bmp = new Bitmap((int)(this.RecongniseRectangle.Width), (int)(this.RecongniseRectangle.Height));
-            Graphics g = Graphics.FromImage(bmp);
-            System.Drawing.Point p1 = new System.Drawing.Point((int)this.lastPoint.X, (int)this.lastPoint.Y);
-            System.Drawing.Point p2 = new System.Drawing.Point((int)point.X, (int)point.Y);
-            g.Dispose();
-            bmp.Dispose();
         }
         #endregion
     }
