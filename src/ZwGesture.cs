@@ -67,7 +67,7 @@ namespace ZwMouseGestureUI
                 Stream m = new MemoryStream();
                 if (imageObj is System.Drawing.Icon)
                 {
-                    (imageObj as System.Drawing.Icon).Save(m); ;
+                    (imageObj as System.Drawing.Icon).Save(m);
                 }
                 else if (imageObj is System.Drawing.Bitmap)
                 {
